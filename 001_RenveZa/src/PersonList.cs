@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Data.OleDb;
+
+namespace RenveZa
+{
+    /// <summary>
+    /// Loads every customer's default person on construction, with or without property details. The
+    /// value of the flag is ignored.
+    /// </summary>
+    class PersonList : List<Person>
+    {
+        private List<Person> persons = new List<Person>();
+
+        public PersonList(bool without)
+        {
+            LoadAllWithoutAddress();
+        }
+
+        public PersonList()
+        {
+            LoadAll();
+        }
+
+        public void LoadAll()
+        {
+            
+            // The reader and its connection are never closed here.
+            OleDbDataReader reader = Person.getReader();
+            if ((reader != null) && (!reader.IsClosed))
+            {
+                while (reader.Read())
+                {
+                    Person addPerson = new Person();
+                    if (reader != null)
+                        addPerson.setPerson(reader);
+                    Add(addPerson);
+                }
+            }
+        }
+
+        public void LoadAllWithoutAddress()
+        {
+            OleDbDataReader reader = Person.getReader();
+            if ((reader != null) && (!reader.IsClosed))
+            {
+                while (reader.Read())
+                {
+                    Person addPerson = new Person();
+                    if (reader != null)
+                        addPerson.setPersonWithoutAddress(reader);
+                    Add(addPerson);
+                }
+            }
+        }
+    }
+}
