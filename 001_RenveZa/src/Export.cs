@@ -38,7 +38,7 @@ namespace RenveZa
                 // This date replaces a missing PaymentDate in the query. ExportToFile and
                 // ObjectToString test for the same date to blank it out. The parameters are bound
                 // by position to the two "?" marks, so their order must match the SQL.
-                parameter.Add(new Parameter("@ParameterDate", DbType.DateTime, ParameterDirection.Input, GeneralHelper.GetNormalizedDateTime(new DateTime(1000, 1, 1))));
+                parameter.Add(new Parameter("@ParameterDate", DbType.DateTime, ParameterDirection.Input, Parameter_old.GetNormalizedDateTime(new DateTime(1000, 1, 1))));
                 parameter.Add(new Parameter("@BookingsInvoiced", DbType.Boolean, ParameterDirection.Input, true));
                 ExportData = DatabaseContext.ExecuteQueryDT(_query, parameter);
             }

@@ -267,8 +267,8 @@ namespace RenveZa
                 Parameters pars = new Parameters();
                 // Both contract-date markers get the same current time, so "open" is judged as of
                 // the moment of the call.
-                pars.Add(new Parameter("@ContractDate1", System.Data.DbType.DateTime, System.Data.ParameterDirection.Input, ZalvoviaConnector.Classes.GeneralHelper.GetNormalizedDateTime(DateTime.Now)));
-                pars.Add(new Parameter("@ContractDate2", System.Data.DbType.DateTime, System.Data.ParameterDirection.Input, ZalvoviaConnector.Classes.GeneralHelper.GetNormalizedDateTime(DateTime.Now)));
+                pars.Add(new Parameter("@ContractDate1", System.Data.DbType.DateTime, System.Data.ParameterDirection.Input, Parameter_old.GetNormalizedDateTime(DateTime.Now)));
+                pars.Add(new Parameter("@ContractDate2", System.Data.DbType.DateTime, System.Data.ParameterDirection.Input, Parameter_old.GetNormalizedDateTime(DateTime.Now)));
                 pars.Add(new Parameter("@BookingsClientCode", System.Data.DbType.String, System.Data.ParameterDirection.Input, _custCode));
                 pars.Add(new Parameter("@BookingsInvoiced", System.Data.DbType.Boolean, System.Data.ParameterDirection.Input, true));
                 table = ZalvoviaConnector.Classes.DatabaseContext.ExecuteQueryDT(_query,pars);

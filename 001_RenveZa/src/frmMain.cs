@@ -649,13 +649,13 @@ namespace RenveZa
         private void AddEvolutionRegKey()
         {
 
-            RegistryParser pa = new RegistryParser(RegMainKey.HKEY_CURRENT_USER);
+            RegistryParser pa = new RegistryParser(RegMainKey.CURRENT_USER);
             pa.SetKeyValue(@"Software\Microsoft\Windows\CurrentVersion", "EvoInt", "1");
         }
 
         private void ResetEvolutionRegKey()
         {
-            RegistryParser pa = new RegistryParser(RegMainKey.HKEY_CURRENT_USER);
+            RegistryParser pa = new RegistryParser(RegMainKey.CURRENT_USER);
             string val = pa.GetKeyValue(@"Software\Zalvovia Self Storage", "Third Party Interface");
 
             // EvoInt is restored only when the host uses PastelEVO and this session removed the
@@ -668,7 +668,7 @@ namespace RenveZa
 
         private void RemoveEvolutionRegKey()
         {
-            RegistryParser pa = new RegistryParser(RegMainKey.HKEY_CURRENT_USER);
+            RegistryParser pa = new RegistryParser(RegMainKey.CURRENT_USER);
             pa.RemoveKeyValue(@"Software\Microsoft\Windows\CurrentVersion", "EvoInt");
         }
 

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using Microsoft.Win32;
 
-namespace ZalneVo.Classes
+namespace ZalvoviaConnector.Classes
 {
     /// <summary>
     /// Selects which database engine the tool connects to.
