@@ -1,0 +1,56 @@
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace RenveZa.Tests
+{
+    public class ReportTests
+    {
+        private static string[] Column(DataTable table, string column)
+        {
+            return table.Rows.Cast<DataRow>().Select(r => r[column].ToString()).ToArray();
+        }
+
+        [Fact]
+        public void InvalidIdReportListsInvalidSaIdsAndIncompleteForeignIds()
+        {
+            SampleHost.UseSampleDatabase();
+            ToolStripProgressBar bar = new ToolStripProgressBar();
+
+            DataTable report = new PersonData(bar).GetInvalidIDRptPersonData();
+
+            Assert.Equal(new[] { "JON002", "NOP007" }, Column(report, "AccountNumber"));
+            Assert.Equal(new[] { "ID Number: The check digit is wrong.", "Date of Birth is mandatory." }, Column(report, "Message"));
+            Assert.Equal(new[] { "N/A", "NONE" }, Column(report, "DOB"));
+            Assert.Equal(new[] { "0831234567", "0871234567" }, Column(report, "CellNumber"));
+            Assert.Equal(bar.Maximum, bar.Value);
+        }
+
+        [Fact]
+        public void MandatoryFieldsReportListsMissingFieldsAndMissingCustomers()
+        {
+            SampleHost.UseSampleDatabase();
+
+            DataTable report = new PersonData(new ToolStripProgressBar()).GetMandatoryFieldsRptPersonData();
+
+            Assert.Equal(new[] { "GHO006", "NOA005", "NOC004", "NOP007" }, Column(report, "AccountNumber"));
+            Assert.Equal(new[] { "No", "Yes", "Yes", "Yes" }, Column(report, "CustFound"));
+            Assert.Equal(new[] { "NONE", "0851234567", "NONE", "0871234567" }, Column(report, "CellNumber"));
+            Assert.Equal(new[] { "18 Main Road", "NONE", "16 Main Road", "20 Main Road" }, Column(report, "PropertyAddress1"));
+            Assert.Equal(new[] { "N/A", "N/A", "N/A", "NONE" }, Column(report, "DOB"));
+        }
+
+        [Fact]
+        public void PersonListShowsExportRowsOfAllOrOfMatchingPersons()
+        {
+            SampleHost.UseSampleDatabase();
+
+            DataTable all = (DataTable)SampleHost.Field<DataGridView>(new frmPersonList(), "dgvPersons").DataSource;
+            DataTable matching = (DataTable)SampleHost.Field<DataGridView>(new frmPersonList("800101500908"), "dgvPersons").DataSource;
+
+            Assert.Equal(new[] { "JON002", "MUL003", "SMI001" }, Column(all, "Unique Ref"));
+            Assert.Equal(new[] { "JON002", "SMI001" }, Column(matching, "Unique Ref"));
+        }
+    }
+}

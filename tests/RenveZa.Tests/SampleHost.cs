@@ -1,0 +1,63 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Mono.Data.Sqlite;
+using RenveZa.Properties;
+using Xunit;
+using ZalvoviaConnector.Classes;
+
+// The tests share the user settings, the registry and the forms' thread.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RenveZa.Tests
+{
+    /// <summary>
+    /// Builds the host stand-in's sample database for a test, and reaches the forms' private parts.
+    /// </summary>
+    static class SampleHost
+    {
+        public static readonly string Folder = Path.Combine(Path.GetTempPath(), "RenveZa.Tests", Guid.NewGuid().ToString("N"));
+
+        /// <summary>
+        /// Builds a fresh database from stubs/host/schema.sql and sample.sql and points the
+        /// program's ConnectionString setting at it, as choosing a data set does.
+        /// </summary>
+        public static string UseSampleDatabase()
+        {
+            string host = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/host/");
+            string file = Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".mdb");
+            Directory.CreateDirectory(Folder);
+            using (SqliteConnection conn = new SqliteConnection("Data Source=" + file))
+            {
+                conn.Open();
+                new SqliteCommand(File.ReadAllText(host + "schema.sql") + File.ReadAllText(host + "sample.sql"), conn).ExecuteNonQuery();
+            }
+
+            DatabaseContext.SetConnectionString(file);
+            Settings settings = new Settings();
+            settings.ConnectionString = DatabaseContext.ConnectionString;
+            settings.Save();
+            return file;
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)FieldInfo(owner, name).GetValue(owner);
+        }
+
+        public static void SetField(object owner, string name, object value)
+        {
+            FieldInfo(owner, name).SetValue(owner, value);
+        }
+
+        public static void Call(object owner, string name, params object[] args)
+        {
+            owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
+        }
+
+        private static FieldInfo FieldInfo(object owner, string name)
+        {
+            return owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
+        }
+    }
+}
