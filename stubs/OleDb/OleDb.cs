@@ -127,9 +127,11 @@ namespace System.Data.OleDb
 
     public sealed class OleDbParameter
     {
+        /// <summary>
+        /// The name is not used: the parameters bind by position.
+        /// </summary>
         public OleDbParameter(string name, OleDbType dataType)
         {
-            ParameterName = name;
             DbType = DbType.String;
         }
 
@@ -141,11 +143,8 @@ namespace System.Data.OleDb
 
         public OleDbParameter(string name, object value)
         {
-            ParameterName = name;
             Value = value;
         }
-
-        public string ParameterName { get; set; }
 
         public DbType DbType { get; set; }
 
