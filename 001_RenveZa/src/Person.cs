@@ -130,9 +130,8 @@ namespace RenveZa
             if (table.Rows[0]["DateStart"].ToString() != "")
             {
                 _dateOpened = ((DateTime)table.Rows[0]["DateStart"]).ToShortDateString();
-                // DateEnd is cast whenever DateStart is present, so an open contract with a null
-                // DateEnd throws here.
-                _dateClosed = ((DateTime)table.Rows[0]["DateEnd"]).ToShortDateString();
+                if (table.Rows[0]["DateEnd"].ToString() != "")
+                    _dateClosed = ((DateTime)table.Rows[0]["DateEnd"]).ToShortDateString();
             }
 
             // Always "R" here, because the query used with this overload never selects
@@ -163,7 +162,8 @@ namespace RenveZa
             if (reader["DateStart"].ToString() != "")
             {
                 _dateOpened = ((DateTime)reader["DateStart"]).ToShortDateString();
-                _dateClosed = ((DateTime)reader["DateEnd"]).ToShortDateString();
+                if (reader["DateEnd"].ToString() != "")
+                    _dateClosed = ((DateTime)reader["DateEnd"]).ToShortDateString();
             }
 
             if (Convert.ToBoolean(reader["LevyProperty"]))

@@ -1,5 +1,6 @@
 -- Sample data for the stand-in database: each client gives one of the program's jobs some work.
--- SMI001 SA, exported: two payments on one booking, no payment, an overpayment, a late payment, a part payment
+-- SMI001 SA with an open contract (no end date), exported: two payments on one booking, no payment,
+--   an overpayment, a late payment, a part payment
 -- JON002 SA with an invalid ID but a passport and date of birth, exported with those
 -- MUL003 not SA, exported with passport and date of birth
 -- NOC004 no cell number; NOA005 no property address; GHO006 no customer row for its code;
@@ -28,7 +29,7 @@ INSERT INTO ItemDetailsStorage VALUES
   ('U004', '16 Main Road', 'Rivonia', 'Johannesburg', 'Gauteng', '2191'),
   ('U006', '18 Main Road', 'Rivonia', 'Johannesburg', 'Gauteng', '2191'),
   ('U007', '20 Main Road', 'Rivonia', 'Johannesburg', 'Gauteng', '2191');
-INSERT INTO Contracts VALUES ('SMI001', '2026-01-01', '2027-12-31'), ('MUL003', '2025-01-01', '2026-06-30');
+INSERT INTO Contracts VALUES ('SMI001', '2026-01-01', NULL), ('MUL003', '2025-01-01', '2026-06-30');
 INSERT INTO Bookings VALUES
   (1001, 'SMI001', 'Smith, John', 'U001', 500, '2026-09-01', '2026-09-30', 'INV1001', 1, ''),
   (1002, 'SMI001', 'Smith, John', 'U001', 500, '2026-10-01', '2026-10-31', 'INV1002', 1, ''),

@@ -34,6 +34,10 @@ namespace RenveZa.Tests
 
             string[] smith = lines.SkipWhile(l => !l.StartsWith("AGY01,SMI001,")).ToArray();
             Assert.StartsWith("AGY01,SMI001,R,,8001015009087,,,John,Smith,0821234567,0115550101,john@example.com,12 Main Road,", smith[0]);
+            // An open contract (no end date) is O with no Date Closed; a closed one is C with its end date.
+            int opened = Array.IndexOf(lines[0].Split(','), "Date Opened");
+            Assert.Equal(new[] { Day(1, 1), "O", "" }, smith[0].Split(',').Skip(opened).Take(3));
+            Assert.Equal(new[] { new DateTime(2025, 1, 1).ToShortDateString(), "C", Day(6, 30) }, lines.Single(l => l.StartsWith("AGY01,MUL003,")).Split(',').Skip(opened).Take(3));
             Assert.Equal(new[]
             {
                 // Two payments on one booking are merged, dated by the later one.
