@@ -49,7 +49,7 @@ namespace RenveZa
 
         /// <summary>
         /// Returns an open reader over all customers' default persons ordered by customer code; the
-        /// caller owns the reader, and its connection stays open after it is returned.
+        /// caller owns the reader, and closing it closes its connection.
         /// </summary>
         public static System.Data.OleDb.OleDbDataReader getReader()
         {
@@ -63,7 +63,7 @@ namespace RenveZa
                 // A throwaway Person supplies the base query text, so the sort clause here and the
                 // one in retrievePerson both extend the same WHERE clause.
                 cmd.CommandText = new Person().Query + " Order by Persons.CustCode";
-                System.Data.OleDb.OleDbDataReader reader = cmd.ExecuteReader();
+                System.Data.OleDb.OleDbDataReader reader = cmd.ExecuteReader(System.Data.CommandBehavior.CloseConnection);
                 return reader;
             }
             catch (Exception)
@@ -289,6 +289,8 @@ namespace RenveZa
             }
             finally
             {
+                // The base query is put back, so a later retrievePerson or Query reads it.
+                setQuery();
             }
         }
         #endregion

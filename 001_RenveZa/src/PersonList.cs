@@ -24,7 +24,7 @@ namespace RenveZa
         public void LoadAll()
         {
             
-            // The reader and its connection are never closed here.
+            // Closing the reader closes its connection too.
             OleDbDataReader reader = Person.getReader();
             if ((reader != null) && (!reader.IsClosed))
             {
@@ -35,6 +35,7 @@ namespace RenveZa
                         addPerson.setPerson(reader);
                     Add(addPerson);
                 }
+                reader.Close();
             }
         }
 
@@ -50,6 +51,7 @@ namespace RenveZa
                         addPerson.setPersonWithoutAddress(reader);
                     Add(addPerson);
                 }
+                reader.Close();
             }
         }
     }

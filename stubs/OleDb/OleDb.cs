@@ -18,6 +18,7 @@ namespace System.Data.OleDb
     public sealed class OleDbConnection
     {
         private SqliteConnection _connection;
+        private readonly List<IDisposable> _opened = new List<IDisposable>();
 
         public OleDbConnection()
             : this("")
@@ -56,10 +57,23 @@ namespace System.Data.OleDb
         }
 
         /// <summary>
-        /// Does nothing on a connection that was never opened.
+        /// Keeps the commands and readers run on this connection, so that Close releases them.
+        /// </summary>
+        internal T Track<T>(T resource) where T : IDisposable
+        {
+            _opened.Add(resource);
+            return resource;
+        }
+
+        /// <summary>
+        /// Releases the readers and commands, newest first, then the file, as a closed OLE DB
+        /// connection does. Does nothing on a connection that was never opened.
         /// </summary>
         public void Close()
         {
+            for (int i = _opened.Count - 1; i >= 0; i--)
+                _opened[i].Dispose();
+            _opened.Clear();
             if (_connection != null)
                 _connection.Close();
         }
@@ -92,9 +106,14 @@ namespace System.Data.OleDb
 
         public OleDbDataReader ExecuteReader()
         {
+            return ExecuteReader(CommandBehavior.Default);
+        }
+
+        public OleDbDataReader ExecuteReader(CommandBehavior behavior)
+        {
             try
             {
-                return new OleDbDataReader(ToSqlite().ExecuteReader());
+                return new OleDbDataReader(_connection.Track(ToSqlite().ExecuteReader(behavior)));
             }
             catch (SqliteException ex)
             {
@@ -113,7 +132,7 @@ namespace System.Data.OleDb
             if (top.Success)
                 sql = "SELECT " + sql.Substring(top.Length) + " LIMIT " + top.Groups[1].Value;
 
-            SqliteCommand command = new SqliteCommand(sql, _connection.Connection);
+            SqliteCommand command = _connection.Track(new SqliteCommand(sql, _connection.Connection));
             foreach (OleDbParameter parameter in _parameters)
             {
                 SqliteParameter sqliteParameter = new SqliteParameter(parameter.DbType, parameter.Value ?? DBNull.Value);
@@ -191,6 +210,11 @@ namespace System.Data.OleDb
         public bool Read()
         {
             return _reader.Read();
+        }
+
+        public void Close()
+        {
+            _reader.Close();
         }
     }
 

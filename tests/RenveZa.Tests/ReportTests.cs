@@ -15,7 +15,7 @@ namespace RenveZa.Tests
         [Fact]
         public void InvalidIdReportListsInvalidSaIdsAndIncompleteForeignIds()
         {
-            SampleHost.UseSampleDatabase();
+            string db = SampleHost.UseSampleDatabase();
             ToolStripProgressBar bar = new ToolStripProgressBar();
 
             DataTable report = new PersonData(bar).GetInvalidIDRptPersonData();
@@ -25,6 +25,7 @@ namespace RenveZa.Tests
             Assert.Equal(new[] { "N/A", "NONE" }, Column(report, "DOB"));
             Assert.Equal(new[] { "0831234567", "0871234567" }, Column(report, "CellNumber"));
             Assert.Equal(bar.Maximum, bar.Value);
+            Assert.Equal(0, SampleHost.OpenHandles(db));
         }
 
         [Fact]
@@ -44,13 +45,14 @@ namespace RenveZa.Tests
         [Fact]
         public void PersonListShowsExportRowsOfAllOrOfMatchingPersons()
         {
-            SampleHost.UseSampleDatabase();
+            string db = SampleHost.UseSampleDatabase();
 
             DataTable all = (DataTable)SampleHost.Field<DataGridView>(new frmPersonList(), "dgvPersons").DataSource;
             DataTable matching = (DataTable)SampleHost.Field<DataGridView>(new frmPersonList("800101500908"), "dgvPersons").DataSource;
 
             Assert.Equal(new[] { "JON002", "MUL003", "SMI001" }, Column(all, "Unique Ref"));
             Assert.Equal(new[] { "JON002", "SMI001" }, Column(matching, "Unique Ref"));
+            Assert.Equal(0, SampleHost.OpenHandles(db));
         }
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
+using System.Text;
 using Mono.Data.Sqlite;
 using RenveZa.Properties;
 using Xunit;
@@ -28,9 +30,10 @@ namespace RenveZa.Tests
             string file = Path.Combine(Folder, Guid.NewGuid().ToString("N") + ".mdb");
             Directory.CreateDirectory(Folder);
             using (SqliteConnection conn = new SqliteConnection("Data Source=" + file))
+            using (SqliteCommand command = new SqliteCommand(File.ReadAllText(host + "schema.sql") + File.ReadAllText(host + "sample.sql"), conn))
             {
                 conn.Open();
-                new SqliteCommand(File.ReadAllText(host + "schema.sql") + File.ReadAllText(host + "sample.sql"), conn).ExecuteNonQuery();
+                command.ExecuteNonQuery();
             }
 
             DatabaseContext.SetConnectionString(file);
@@ -38,6 +41,21 @@ namespace RenveZa.Tests
             settings.ConnectionString = DatabaseContext.ConnectionString;
             settings.Save();
             return file;
+        }
+
+        /// <summary>
+        /// Counts this process's open file handles on the file.
+        /// </summary>
+        public static int OpenHandles(string file)
+        {
+            return new DirectoryInfo("/proc/self/fd").GetFileSystemInfos().Count(fd => ReadLink(fd.FullName) == file);
+        }
+
+        private static string ReadLink(string path)
+        {
+            // The handle that lists the folder is gone by now, so its link reads as nothing.
+            StringBuilder target = new StringBuilder(4096);
+            return Mono.Unix.Native.Syscall.readlink(path, target) < 0 ? null : target.ToString();
         }
 
         public static T Field<T>(object owner, string name)
