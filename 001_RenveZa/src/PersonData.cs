@@ -233,9 +233,6 @@ namespace RenveZa
                     MessageBox.Show("The following error has occured: " + e.Message);
 
                 _personData.Clear();
-                // After this, the table is null, so a later fetch on this instance fails in
-                // ClearTable.
-                _personData = null;
                 _exportProgress.Value = 0;
                 _exportProgress.Visible = false;
             }
@@ -276,9 +273,9 @@ namespace RenveZa
                 }
                 if (customer != null)
                 {
-                    // Trims trailing NUL characters from the stored cell number; a null CellPhone
-                    // throws here.
-                    customer.CellPhone = customer.CellPhone.Trim('\0');
+                    // Trims trailing NUL characters from the stored cell number.
+                    if (customer.CellPhone != null)
+                        customer.CellPhone = customer.CellPhone.Trim('\0');
                     string[] row = {customer.Code, strNonSA, person.IdNumber, 
                                         person.Passport, dob, person.LastName + ", " + person.FirstName, 
                                         customer.CellPhone, person.WorkTel, customer.Telephone,
@@ -299,7 +296,8 @@ namespace RenveZa
         {
             try
             {
-                ClearTable();
+                _ReportData.Columns.Clear();
+                _ReportData.Rows.Clear();
                 CreateMandatoryFieldsReportColumns();
 
                 //Linking database.
@@ -332,7 +330,6 @@ namespace RenveZa
                 // The fields report uses its own table, so a failure here leaves _personData
                 // untouched.
                 _ReportData.Clear();
-                _ReportData = null;
                 // Unlike the invalid-ID report, the bar is reset to 1 here, not 0.
                 _exportProgress.Value = 1;
                 _exportProgress.Visible = false;
@@ -516,8 +513,8 @@ namespace RenveZa
                         {
                             strID = person.IdNumber;
                         }
-                        // This row puts the telephone in the Date Opened column, so every later
-                        // value sits one column to the right of the header.
+                        // One value for each export column, as in GenerateValidExportRow, then
+                        // the message in the extra Message column.
                         string[] row = {customer.Code, person.AccType, "", 
                                             strID, strPassport, strDob, person.FirstName, 
                                             person.LastName, strCellNumber, person.WorkTel, 
@@ -525,8 +522,8 @@ namespace RenveZa
                                             person.PropertyAddress03, person.PropertyPostalCode, 
                                             person.PropertyProvince, customer.PostalAddress1 + " " + customer.PostalAddress2, 
                                             customer.PostalAddress3, customer.PostalAddress4, customer.PostalAddress5,
-                                            person.InstallmentAmount, strWorkTel, person.DateAccountOpened,
-                                            person.Status, person.DateAccountClosed, strmsg};
+                                            person.InstallmentAmount, person.DateAccountOpened,
+                                            person.Status, person.DateAccountClosed, "", "", "", "", customer.Code, strmsg};
                         _personData.Rows.Add(row);
                     }
                     else
