@@ -42,9 +42,9 @@ namespace RenveZa
                 parameter.Add(new Parameter("@BookingsInvoiced", DbType.Boolean, ParameterDirection.Input, true));
                 ExportData = DatabaseContext.ExecuteQueryDT(_query, parameter);
             }
-            catch (Exception excp)
+            catch (Exception)
             {
-                MessageBox.Show(excp.Message);
+                throw;
             }
             finally
             {
@@ -54,8 +54,8 @@ namespace RenveZa
 
         private void SetExportTable(System.Data.OleDb.OleDbDataReader reader)
         {
-            // The column order matters: FillDataShowAll writes to the last index, and
-            // FillDataShowAll(int, DataTable) reads column 0 as the booking number.
+            // The column order matters: FillDataShowAll(int, DataTable) reads column 0 as the
+            // booking number.
             string[] cols ={
             "BookingNumber",
             "ItemPrice",
@@ -158,19 +158,15 @@ namespace RenveZa
                 decimal.TryParse(ExportData.Rows[i]["Payment"].ToString(), out payment);
                 decimal.TryParse(dt.Rows[dt.Rows.Count - 1]["BalanceDue"].ToString(), out balanceDue);
                 payment = balanceDue - payment;
-                // The running balance is written into the last column, which is AdditionalCost in
-                // the cols order used by SetExportTable, not BalanceDue.
-                obj.SetValue(payment.ToString("f"), obj.Length - 1);
+                obj.SetValue(payment.ToString("f"), ExportData.Columns.IndexOf("BalanceDue"));
 
                 DateTime paymentDate = new DateTime();
                 DateTime.TryParse(ExportData.Rows[i]["PaymentDate"].ToString(), out paymentDate);
                 obj.SetValue(getStatus(paymentDate,
                     decimal.Parse(ExportData.Rows[i]["AmountDue"].ToString()),
-                    balanceDue,
+                    payment,
                     getDueDate(i)), ExportData.Columns.IndexOf("status"));
                 obj.SetValue(decimal.Parse(ExportData.Rows[i]["AmountDue"].ToString()).ToString("f"), ExportData.Columns.IndexOf("AmountDue"));
-                // BalanceDue on this row shows the balance before this payment was applied.
-                obj.SetValue(balanceDue.ToString("f"), ExportData.Columns.IndexOf("BalanceDue"));
                 dt.Rows.Add(obj);
             }
             else
@@ -278,8 +274,8 @@ namespace RenveZa
 
         /// <summary>
         /// This builds the first output row of a booking. When PaymentDate does not parse, the row
-        /// is marked "DNP" with a zero payment. Parse errors inside the try leave the status and
-        /// payment as they came from the query.
+        /// is marked "DNP" with a zero payment. A payment that does not parse (the placeholder
+        /// date of a booking with no payment) is also written as a zero payment.
         /// </summary>
         private object[] FirstTransaction(int i)
         {
@@ -300,6 +296,7 @@ namespace RenveZa
                 }
                 catch (Exception excp)
                 {
+                    obj.SetValue((decimal.Zero).ToString("f"), ExportData.Columns.IndexOf("Payment"));
                 }
             }
             else
@@ -338,9 +335,7 @@ namespace RenveZa
             AddColumns(ExportTable);
             for (int i = 0; i < ExportData.Rows.Count; i++)
             {
-                // This is a substring match, so one code can select the rows of other clients
-                // whose codes contain it.
-                if (ExportData.Rows[i]["ClientCode"].ToString().Contains(code.ToUpper()))
+                if (ExportData.Rows[i]["ClientCode"].ToString() == code.ToUpper())
                     FillDataExport(i, ExportTable);
             }
             return ExportTable;
@@ -363,7 +358,7 @@ namespace RenveZa
             AddColumns(dt);
             for (int i = 0; i < ExportData.Rows.Count; i++)
             {
-                if (ExportData.Rows[i]["ClientCode"].ToString().Contains(Code.ToUpper()))
+                if (ExportData.Rows[i]["ClientCode"].ToString() == Code.ToUpper())
                     FillDataShowAll(i, dt);
             }
             return dt;
@@ -388,8 +383,7 @@ namespace RenveZa
             PersonData personData = new PersonData();
             DataTable dt = personData.GetExportPersonData();
             _prgbar = prgbar;
-            // Minimum is 1 with one step per client row. The bar relies on the control's default
-            // Step.
+            // Minimum is 1 with one step per client row; frmMain's bar has a Step of 1.
             prgbar.Maximum = dt.Rows.Count;
             prgbar.Minimum = 1;
 
@@ -439,7 +433,7 @@ namespace RenveZa
 
                         // This is the placeholder date the query supplies when a booking has no
                         // payment.
-                        if (PaymentDate.Date == Convert.ToDateTime("1 January 1000"))
+                        if (PaymentDate.Date == new DateTime(1000, 1, 1))
                         {
                             dr1["PaymentDate"] = "";
                         }
@@ -466,13 +460,13 @@ namespace RenveZa
         {
             string str = obj.ToString();
             int i = str.IndexOf(",");
-            DateTime d = Convert.ToDateTime("1 January 1000");
-            if (i > 0)
+            DateTime d = new DateTime(1000, 1, 1);
+            if (i >= 0)
             {
                 str = str.Replace(",", " ");
             }
             str = str.Replace("  ", " ");
-            if (str == Convert.ToDateTime("1 January 1000").ToString())
+            if (str == new DateTime(1000, 1, 1).ToString())
             {
                 str = "";
             }

@@ -5,6 +5,7 @@
 -- MUL003 not SA, exported with passport and date of birth
 -- NOC004 no cell number; NOA005 no property address; GHO006 no customer row for its code;
 -- NOP007 not SA without a date of birth: none of these is exported
+-- SMI0010 a booking only, under a code that holds SMI001's: it is none of SMI001's payment lines
 INSERT INTO Persons VALUES
   (1, 'SMI001', '8001015009087', '', '1980-01-01', 'John', 'Smith', '0115550101'),
   (2, 'JON002', '8001015009088', 'A1234567', '1980-01-01', 'Mary', 'Jones', '0115550102'),
@@ -42,7 +43,8 @@ INSERT INTO Bookings VALUES
   (4001, 'NOC004', 'Nkosi, Thabo', 'U004', 350, '2026-11-01', '2026-11-30', 'INV4001', 1, ''),
   (5001, 'NOA005', 'Botha, Anna', 'U005', 250, '2026-11-01', '2026-11-30', 'INV5001', 1, ''),
   (6001, 'GHO006', 'Ghost, Peter', 'U006', 450, '2026-11-01', '2026-11-30', 'INV6001', 1, ''),
-  (7001, 'NOP007', 'Fischer, Lena', 'U007', 200, '2026-11-01', '2026-11-30', 'INV7001', 1, '');
+  (7001, 'NOP007', 'Fischer, Lena', 'U007', 200, '2026-11-01', '2026-11-30', 'INV7001', 1, ''),
+  (8001, 'SMI0010', 'Smith Trust', 'U001', 250, '2026-11-01', '2026-11-30', 'INV8001', 1, '');
 INSERT INTO ReservationAdditionalCosts VALUES (1003, 30), (1003, 20);
 INSERT INTO TransactionHeader VALUES
   (1, '2026-09-03', '2026-09-03'), (2, '2026-09-05', '2026-09-05'), (3, '2026-11-02', '2026-11-02'),

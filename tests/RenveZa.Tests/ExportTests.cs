@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -21,7 +22,8 @@ namespace RenveZa.Tests
             SampleHost.UseSampleDatabase();
             string file = Path.Combine(SampleHost.Folder, "TpnExport.csv");
 
-            new Export().ExportToFile("AGY01", file, new ToolStripProgressBar());
+            Export export = new Export();
+            export.ExportToFile("AGY01", file, new ToolStripProgressBar());
 
             string[] lines = File.ReadAllLines(file);
             Assert.StartsWith("Tpn Agency Code,Unique Ref,Account type,Registration Number,ID Number,Other ID,Date of Birth,", lines[0]);
@@ -42,13 +44,17 @@ namespace RenveZa.Tests
             {
                 // Two payments on one booking are merged, dated by the later one.
                 "rpp,SMI001,202609,500.00,0.00," + Day(9, 5) + ",500.00,POT",
-                // No payment: the placeholder date is left blank.
-                "rpp,SMI001,202610,500.00,500.00,,,DNP",
+                // No payment: the placeholder date is left blank and the payment is 0.00.
+                "rpp,SMI001,202610,500.00,500.00,,0.00,DNP",
                 // An overpayment of the price and extra costs shows a balance of 0.00.
                 "rpp,SMI001,202611,550.00,0.00," + Day(11, 2) + ",600.00,POT",
                 "rpp,SMI001,202612,500.00,0.00," + Day(12, 10) + ",500.00,PL",
                 "rpp,SMI001,202608,500.00,400.00," + Day(8, 5) + ",100.00,PP"
             }, smith.Skip(1));
+
+            // Show all keeps a row for each payment, with the balance left after it: 500 less 200, less 300.
+            Assert.Equal(new[] { "300.00 PP", "0.00 POT" }, export.FillDataShowAll("SMI001").Rows.Cast<DataRow>()
+                .Where(r => r["BookingNumber"].ToString() == "1001").Select(r => r["BalanceDue"] + " " + r["Status"]));
         }
 
         [Fact]
