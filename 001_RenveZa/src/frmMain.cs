@@ -135,14 +135,14 @@ namespace RenveZa
                         MessageBox.Show("Error accessing the database.\nThis could be because the database is out of date.");
                     else
                         MessageBox.Show("The following error has occured: " + dbEx.Message);
-                    // Setting Cancel makes RunWorkerCompleted see Cancelled, so a database failure
-                    // neither opens nor mails the file. The general catch below does not set it,
-                    // so completion still goes ahead after other errors.
+                    // Setting Cancel makes RunWorkerCompleted see Cancelled, so a failed export
+                    // neither opens nor mails the file.
                     e.Cancel = true;
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show("The following error has occored: " + ex.Message);
+                    e.Cancel = true;
                 }
             }));
         }
@@ -173,7 +173,9 @@ namespace RenveZa
                     Process.Start(saveFileDialog1.FileName);
             }
 
-            // Buttons and the progress bar are reset whether or not the export succeeded.
+            // The mail flag, the buttons and the progress bar are reset whether or not the export
+            // succeeded.
+            _SaveAndMail = false;
             this.EnableButtons(true);
             this.exportProgress.Maximum = 100;
             this.exportProgress.Value = 1;
@@ -220,6 +222,7 @@ namespace RenveZa
         private void dataSetLoadWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             _export = new Export();
+            e.Cancel = dataSetLoadWorker.CancellationPending;
         }
 
         private void dataSetLoadWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -248,11 +251,11 @@ namespace RenveZa
             {
                 
 
-                _SaveAndMail = true;
                 saveFileDialog1.FileName = "TpnExport" + DateTime.Now.ToString("yyyyMMddHHmmss");
 
                 if (saveFileDialog1.ShowDialog() == DialogResult.OK)
                 {
+                    _SaveAndMail = true;
                     this.exportProgress.Maximum = 100;
                     this.exportProgress.Value = 1;
                     this.exportProgress.Visible = true;
@@ -293,7 +296,7 @@ namespace RenveZa
                     else
                         settings.SettingsPath = RenveZaRegkey.GetValue("SettingsPath").ToString() + "\\Database Sets.xml";
 
-                    if (!Directory.Exists(settings.SettingsPath))
+                    if (!File.Exists(settings.SettingsPath))
                     {
                         settings.SettingsPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Zalvovia Self Storage" + "\\Settings\\Database Sets.xml";
                     }
@@ -311,11 +314,12 @@ namespace RenveZa
 
                         }
                     }
+                    reader.Close();
 
                     // The saved selection is restored by text. This raises SelectedIndexChanged,
-                    // which loads that data set.
-                    cboDataSets.Text = settings.SelectedDataset;
+                    // which loads that data set from the settings saved here.
                     settings.Save();
+                    cboDataSets.Text = settings.SelectedDataset;
                 }
                 catch (Exception)
                 {
@@ -440,10 +444,11 @@ namespace RenveZa
             Microsoft.Win32.RegistryKey ZalvoviaTPCregkey = Registry.CurrentUser.OpenSubKey(KeyName, true);
             // The key is created first so the OpenSubKey below does not return null. Add-ins find
             // this tool through the startup path stored there.
-            Registry.CurrentUser.CreateSubKey(@"Software\Zalvovia Add-Inns");
+            Registry.CurrentUser.CreateSubKey(@"Software\Zalvovia Add-Inns").Close();
             Microsoft.Win32.RegistryKey ReservationAddInnPathKey = Registry.CurrentUser.OpenSubKey("Software\\Zalvovia Add-Inns", true);
 
             ReservationAddInnPathKey.SetValue("TpnCreditCheckPathSS", Application.StartupPath);
+            ReservationAddInnPathKey.Close();
 
 
 
@@ -559,6 +564,7 @@ namespace RenveZa
                                 }
                             }
                         }
+                        reader.Close();
                     }
 
                     // The && binds tighter than the ||. A connection string containing
@@ -610,6 +616,7 @@ namespace RenveZa
                     MessageBox.Show(ex.Message);
                 }
 
+                ZalvoviaTPCregkey.Close();
                 this.Refresh();
             }
         }

@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.IO;
 using System.Threading;
@@ -21,23 +22,27 @@ namespace RenveZa.Tests
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\RenveZa_SS"))
             {
                 key.SetValue("Application Path", SampleHost.Folder);
-                key.SetValue("Path", db);
-                // A backslash marks a Pastel company folder.
-                key.SetValue("PastelPath", SampleHost.Folder + "\\Pastel\\DEMO");
+                key.SetValue("SettingsPath", SampleHost.Folder);
             }
             RegistryParser registry = new RegistryParser(RegMainKey.CURRENT_USER);
+            // Each start copies the host's Path and PastelPath; a backslash marks a Pastel company folder.
+            registry.SetKeyValue(@"Software\Zalvovia Self Storage", "Path", db);
+            registry.SetKeyValue(@"Software\Zalvovia Self Storage", "PastelPath", SampleHost.Folder + "\\Pastel\\DEMO");
             registry.SetKeyValue(@"Software\Zalvovia Self Storage", "Third Party Interface", "PastelEVO");
             registry.SetKeyValue(CurrentVersion, "EvoInt", "1");
-            string sets = Path.Combine(SampleHost.Folder, "Database Sets.xml");
-            File.WriteAllText(sets, "<xml xmlns:z='#RowsetSchema'><z:row SetDescription='Evolution' ZalvoviaDb='Provider=SQLOLEDB;Data Source=" + db + "' PastelTrust='EVODEMO'/></xml>");
+            // The sets file in the SettingsPath folder is read, not the one under ApplicationData.
+            File.WriteAllText(Path.Combine(SampleHost.Folder, "Database Sets.xml"), "<xml xmlns:z='#RowsetSchema'><z:row SetDescription='Evolution' ZalvoviaDb='Provider=SQLOLEDB;Data Source=" + db + "' PastelTrust='EVODEMO'/></xml>");
+            string appData = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Zalvovia Self Storage", "Settings");
+            Directory.CreateDirectory(appData);
+            File.WriteAllText(Path.Combine(appData, "Database Sets.xml"), "<xml/>");
             Settings settings = new Settings();
             settings.SelectedDataset = "Default";
-            settings.SettingsPath = sets;
+            settings.ConnectionString = "";
             settings.Save();
 
             frmMain form = new frmMain();
             ComboBox dataSets = SampleHost.Field<ComboBox>(form, "cboDataSets");
-            dataSets.SelectedIndex = 0;
+            SampleHost.Call(form, "LoadDatasets");
             WaitForLoad(form);
 
             settings = new Settings();
@@ -53,7 +58,6 @@ namespace RenveZa.Tests
             Assert.Equal("1", registry.GetKeyValue(CurrentVersion, "EvoInt"));
 
             registry.RemoveKeyValue(CurrentVersion, "EvoInt");
-            dataSets.Items.Add("Evolution");
             dataSets.SelectedIndex = 1;
             WaitForLoad(form);
 

@@ -83,6 +83,20 @@ namespace RenveZa.Tests
                 Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(file)), message);
                 Assert.False(SampleHost.Field<bool>(form, "_SaveAndMail"));
             }
+
+            // Cancelling the save dialog of Export And Mail leaves a later plain Save unmailed.
+            SampleHost.Field<TextBox>(form, "txtTpnCode").Text = "AGY01";
+            SampleHost.Answering(DialogResult.Cancel, () => SampleHost.Call(form, "btnExportMail_Click", form, EventArgs.Empty));
+            Assert.False(SampleHost.Field<bool>(form, "_SaveAndMail"));
+
+            // A file that can't be written cancels the export, so it is neither opened nor mailed.
+            SampleHost.UseSampleDatabase();
+            SampleHost.SetField(form, "_export", new Export());
+            SampleHost.Field<SaveFileDialog>(form, "saveFileDialog1").FileName = Path.Combine(SampleHost.Folder, "missing", "TpnMail.csv");
+            DoWorkEventArgs work = new DoWorkEventArgs(null);
+            IntPtr handle = form.Handle; // Invoke needs the window handle.
+            SampleHost.Answering(DialogResult.OK, () => SampleHost.Call(form, "exportFileDataWorker_DoWork", form, work));
+            Assert.True(work.Cancel);
         }
 
         [Theory]

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using Mono.Data.Sqlite;
 using RenveZa.Properties;
 using Xunit;
@@ -41,6 +42,30 @@ namespace RenveZa.Tests
             settings.ConnectionString = DatabaseContext.ConnectionString;
             settings.Save();
             return file;
+        }
+
+        /// <summary>
+        /// Runs the action while a timer answers each modal dialog that it opens (a file dialog or
+        /// a message box) with the given result.
+        /// </summary>
+        public static void Answering(DialogResult answer, Action action)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                    dialog.DialogResult = answer;
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+            }
         }
 
         /// <summary>
