@@ -37,7 +37,6 @@ namespace RenveZa.Tests
             File.WriteAllText(Path.Combine(appData, "Database Sets.xml"), "<xml/>");
             Settings settings = new Settings();
             settings.SelectedDataset = "Default";
-            settings.ConnectionString = "";
             settings.Save();
 
             frmMain form = new frmMain();
