@@ -466,7 +466,7 @@ namespace RenveZa
                 str = str.Replace(",", " ");
             }
             str = str.Replace("  ", " ");
-            if (str == new DateTime(1000, 1, 1).ToString())
+            if (str == d.ToString())
             {
                 str = "";
             }

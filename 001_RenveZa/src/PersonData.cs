@@ -476,7 +476,6 @@ namespace RenveZa
 
         private void AddExportRow(Person person, RenveZa.Classes.Customer customer)
         {
-            string strWorkTel = "";
             string strEmail = "";
             string strCellNumber = "";
             string strmsg = "";
@@ -487,13 +486,12 @@ namespace RenveZa
                 {
                     if (customer.CellPhone != null)
                     {
-                        // Email and telephone are only taken when a cell number exists, so a
-                        // customer without one exports blank contact fields.
+                        // Email is only taken when a cell number exists, so a customer without
+                        // one exports blank contact fields.
                         if (customer.CellPhone.Trim('\0').Length > 0)
                         {
                             strCellNumber = customer.CellPhone.Trim('\0');
                             strEmail = customer.Email;
-                            strWorkTel = customer.Telephone;
                         }
                     }
                     if (_showInvalidID)
