@@ -83,7 +83,6 @@ namespace RenveZa
             while (reader.Read())
             {
                 List<object> objArray = new List<object>();
-                object[] obj = new object[reader.FieldCount];
                 foreach (string col in cols)
                 {
                     objArray.Add(reader[col]);
@@ -149,8 +148,7 @@ namespace RenveZa
             // less this payment.
             if ((i - 1 >= 0) && (int.Parse(ExportData.Rows[i][0].ToString()) == int.Parse(ExportData.Rows[i - 1][0].ToString())))
             {
-                object[] obj = new object[ExportData.Rows[i].ItemArray.Length];
-                obj = ExportData.Rows[i].ItemArray;
+                object[] obj = ExportData.Rows[i].ItemArray;
 
                 decimal payment = 0;
                 decimal balanceDue = 0;
@@ -294,7 +292,7 @@ namespace RenveZa
                     obj.SetValue(Status, ExportData.Columns.IndexOf("status"));
                     obj.SetValue(decimal.Parse(ExportData.Rows[i]["Payment"].ToString()).ToString("f"), ExportData.Columns.IndexOf("Payment"));
                 }
-                catch (Exception excp)
+                catch (Exception)
                 {
                     obj.SetValue((decimal.Zero).ToString("f"), ExportData.Columns.IndexOf("Payment"));
                 }
@@ -389,10 +387,8 @@ namespace RenveZa
 
             using (StreamWriter sw = new StreamWriter(FileName))
             {
-                string line = "";
-                string[] str = new string[dt.Columns.Count];
-                str = CreateColumsArray(dt.Columns);
-                line = "Tpn Agency Code," + string.Join(",", str);
+                string[] str = CreateColumsArray(dt.Columns);
+                string line = "Tpn Agency Code," + string.Join(",", str);
                 sw.WriteLine(line);
                 foreach (DataRow dr in dt.Rows)
                 {

@@ -34,10 +34,10 @@ namespace RenveZa
         /// The report fetchers step this bar, so they need this constructor; the parameterless one
         /// leaves it null.
         /// </summary>
-        public PersonData(ToolStripProgressBar _exportProgress)
+        public PersonData(ToolStripProgressBar exportProgress)
         {
             SetPastelPath();
-            this._exportProgress = _exportProgress;
+            _exportProgress = exportProgress;
         }
 
         private void SetPastelPath()

@@ -9,8 +9,6 @@ namespace RenveZa
     /// </summary>
     class PersonList : List<Person>
     {
-        private List<Person> persons = new List<Person>();
-
         public PersonList(bool without)
         {
             LoadAllWithoutAddress();

@@ -40,7 +40,7 @@ namespace RenveZa
             txtTpnCode.Text = settings.TpnAgencyCode;
         }
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void frmMain_Load(object sender, EventArgs e)
         {
             // The lite version skips the dataset file. Selecting index 0 raises
             // SelectedIndexChanged, which loads the Default data set.
@@ -78,7 +78,7 @@ namespace RenveZa
             dataGridView1.Sort(dataGridView1.Columns[e.ColumnIndex], System.ComponentModel.ListSortDirection.Ascending);
         }
 
-        private void Form1_SizeChanged(object sender, EventArgs e)
+        private void frmMain_SizeChanged(object sender, EventArgs e)
         {
             dataGridView1.SetBounds(10, dataGridView1.Bounds.Top, Width - 40, Height - 150);
         }
@@ -123,7 +123,7 @@ namespace RenveZa
             // Invoke runs the whole export on the UI thread and blocks the worker until it
             // returns, so ExportToFile can read txtTpnCode and move exportProgress directly. The
             // form does not respond to other input while the export runs.
-            this.Invoke(new EventHandler(delegate(object position, EventArgs Leavingposition)
+            this.Invoke(new EventHandler(delegate
             {
                 try
                 {
@@ -194,7 +194,7 @@ namespace RenveZa
 
         private void fillDataWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            this.Invoke(new EventHandler(delegate(object position, EventArgs Leavingposition)
+            this.Invoke(new EventHandler(delegate
             {
                 dataGridView1.Columns.Clear();
                 dataGridView1.DataSource = _export.FillExportData();
@@ -337,7 +337,7 @@ namespace RenveZa
             {
                 // CreateSubKey makes this tool's key, which is filled from Zalvovia Self Storage
                 // or, failing that, Zalvovia Reservations.
-                Microsoft.Win32.RegistryKey ZalvoviaTPCregkey = Registry.CurrentUser.CreateSubKey(@KeyName);
+                Microsoft.Win32.RegistryKey ZalvoviaTPCregkey = Registry.CurrentUser.CreateSubKey(KeyName);
                 Microsoft.Win32.RegistryKey ZalvoviaSelfRegkey = Registry.CurrentUser.OpenSubKey("Software\\Zalvovia Self Storage", true);
                 if (ZalvoviaSelfRegkey != null)
                 {
@@ -411,7 +411,7 @@ namespace RenveZa
 
             Microsoft.Win32.RegistryKey regkey = Registry.CurrentUser.OpenSubKey("Software\\Zalvovia Self Storage", true);
 
-            Microsoft.Win32.RegistryKey RenveZaRegkey = Registry.CurrentUser.CreateSubKey(@KeyName);
+            Microsoft.Win32.RegistryKey RenveZaRegkey = Registry.CurrentUser.CreateSubKey(KeyName);
             if (regkey != null)
             {
                 Registry.SetValue(RenveZaRegkey.Name, "PastelPath", regkey.GetValue("PastelPath"));
