@@ -480,27 +480,27 @@ namespace RenveZa
                         {
                             strDb = ZalvoviaTPCregkey.GetValue("Path").ToString(); 
                             strPastel = ZalvoviaTPCregkey.GetValue("PastelPath").ToString();
-                            settings.InterfaceType = 0;
+                            settings.InterfaceType = (int)TPInterfaceType.Zalvovia;
 
                             // A Pastel value without a backslash is not treated as a folder. An
                             // Evolution connection is tried first, and an empty result switches
-                            // InterfaceType to 2 and sets the EvoInt value.
+                            // InterfaceType to Evolution and sets the EvoInt value.
                             if (!strPastel.Contains("\\"))
                             {
                                 ZalvoviaConnector.Classes.DatabaseContext.SetConnectionString(strDb);
                                 string connection = ZalvoviaApp.ConnectEvolution();
                                 if (connection == "")
                                 {
-                                    settings.InterfaceType = 2;
+                                    settings.InterfaceType = (int)TPInterfaceType.Evolution;
                                     AddEvolutionRegKey();
                                 }
                             }
                             else
                             {
-                                // A folder path means InterfaceType 1. EvoInt is removed now and
-                                // flagged so ResetEvolutionRegKey can put it back when the form
-                                // closes.
-                                settings.InterfaceType = 1;
+                                // A folder path means the Pastel InterfaceType. EvoInt is removed
+                                // now and flagged so ResetEvolutionRegKey can put it back when the
+                                // form closes.
+                                settings.InterfaceType = (int)TPInterfaceType.Pastel;
                                 _mustResetEvolutionRegistry = true;
                                 RemoveEvolutionRegKey();
 
@@ -539,20 +539,20 @@ namespace RenveZa
 
                                     strDb = reader.GetAttribute("ZalvoviaDb");
                                     strPastel = reader.GetAttribute("PastelTrust");
-                                    settings.InterfaceType = 0;
+                                    settings.InterfaceType = (int)TPInterfaceType.Zalvovia;
                                     if (!strPastel.Contains("\\"))
                                     {
                                         ZalvoviaConnector.Classes.DatabaseContext.SetConnectionString(strDb);
                                         string connection = ZalvoviaApp.ConnectEvolution();
                                         if (connection == "")
                                         {
-                                            settings.InterfaceType = 2;
+                                            settings.InterfaceType = (int)TPInterfaceType.Evolution;
                                             AddEvolutionRegKey();
                                         }
                                     }
                                     else
                                     {
-                                        settings.InterfaceType = 1;
+                                        settings.InterfaceType = (int)TPInterfaceType.Pastel;
                                         _mustResetEvolutionRegistry = true;
                                         RemoveEvolutionRegKey();
                                     }

@@ -47,7 +47,7 @@ namespace RenveZa.Tests
             settings = new Settings();
             Assert.Equal("Provider=Microsoft.Jet.OLEDB.4.0;Data Source='" + db + "';Persist Security Info=True;Jet OLEDB:Database Password=<database-password>", settings.ConnectionString);
             Assert.Equal(SampleHost.Folder + "\\Pastel\\DEMO", settings.PastelCompany);
-            Assert.Equal(1, settings.InterfaceType);
+            Assert.Equal((int)TPInterfaceType.Pastel, settings.InterfaceType);
             Assert.Null(registry.GetKeyValue(CurrentVersion, "EvoInt"));
             Assert.NotNull(SampleHost.Field<Export>(form, "_export"));
             Assert.True(SampleHost.Field<Button>(form, "btnExportMail").Enabled);
@@ -63,7 +63,7 @@ namespace RenveZa.Tests
             settings = new Settings();
             Assert.Equal("Provider=SQLOLEDB;Data Source=" + db, settings.ConnectionString);
             Assert.Equal("EVODEMO", settings.PastelCompany);
-            Assert.Equal(2, settings.InterfaceType);
+            Assert.Equal((int)TPInterfaceType.Evolution, settings.InterfaceType);
             Assert.Equal("1", registry.GetKeyValue(CurrentVersion, "EvoInt"));
         }
 
